@@ -38,9 +38,7 @@ namespace wstimer
         //custom console messager
         static void messageSender(string message)
         {
-            // The format "h:mm:ss" gives a 12-hour clock without AM/PM, so 14:05:09 prints as
-            // "[2:05:09] ".
-            Console.WriteLine(DateTime.Now.ToString("[h:mm:ss] ") + message);
+            Console.WriteLine(DateTime.Now.ToString("[H:mm:ss] ") + message);
         }
 
         //custon console messager
