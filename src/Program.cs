@@ -18,6 +18,8 @@ namespace wstimer
         /// </summary>
         static void sleep(int time, Boolean message)
         {
+            //a negative time is invalid (-1 would wait forever); every caller shows help for this.
+            if (time < 0) throw new ArgumentOutOfRangeException("time");
             //check output message option active ?
             if (message.Equals(true))
             {

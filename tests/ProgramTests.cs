@@ -17,8 +17,10 @@ namespace wstimer.Tests
                 start.ArgumentList.Add(arg);
             var clock = Stopwatch.StartNew();
             using var process = Process.Start(start);
-            string output = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
+            var read = process.StandardOutput.ReadToEndAsync();
+            if (!process.WaitForExit(10000))
+                process.Kill(true);
+            string output = read.Result;
             return (output, clock.ElapsedMilliseconds);
         }
 
@@ -65,7 +67,7 @@ namespace wstimer.Tests
         public void UnacceptedInputShowsHelp()
         {
             string help = Run("-?").output;
-            foreach (string args in new[] { "", "-t:abc", "-t", "-h", "-t:100 -x" })
+            foreach (string args in new[] { "", "-t:abc", "-t", "-h", "-t:100 -x", "-t:-1" })
                 Assert.Equal(help, Run(args).output);
         }
     }
