@@ -7,10 +7,9 @@ namespace wstimer
     class Program
     {
         /// <summary>
-        /// Despite the name, this holds the full path of the entry executable file, not its
-        /// directory. It is used only in exception messages.
+        /// The full path of the entry executable file. It is used only in exception messages.
         /// </summary>
-        static string selfFileDirectory = Assembly.GetEntryAssembly().Location;
+        static string selfFilePath = Assembly.GetEntryAssembly().Location;
 
         /// <summary>
         /// Waits for time milliseconds. When message is true, it prints one line before and one
@@ -54,12 +53,12 @@ namespace wstimer
                     //inform the exception in 'Main'.
                     case "Main":
                         //error message
-                        messageSender("Exception: description:'internal application exception at static void main class', location:'" + selfFileDirectory + "'.");
+                        messageSender("Exception: description:'internal application exception at static void main class', location:'" + selfFilePath + "'.");
                         break;
                     //inform the exception in 'messageHelp'.
                     case "messageHelp":
                         //error message
-                        messageSender("Exception: description:'internal application exception at private static void messagehelp class', location:'" + selfFileDirectory + "'.");
+                        messageSender("Exception: description:'internal application exception at private static void messagehelp class', location:'" + selfFilePath + "'.");
                         break;
                 }
             }
