@@ -23,7 +23,7 @@ namespace wstimer
             if (message.Equals(true))
             {
                 //inform about the started wait time.
-                messageSender("Success: description:'timer started for " + time.ToString() + " milliseconds'.");
+                messageSender("Success: description:'timer started for " + time + " milliseconds'.");
                 //sleep action
                 Thread.Sleep(time);
                 //inform about the ended wait time.
@@ -95,7 +95,7 @@ namespace wstimer
                 try //custom try for 'args[0]'.
                 {
                     //two types of execution
-                    switch (args[0].ToString())
+                    switch (args[0])
                     {
                         //First command execution.
                         case "-?":
@@ -112,7 +112,7 @@ namespace wstimer
                             try
                             {
                                 //split the argument with valid colon and validate according to the required arguments.
-                                string[] parameters = args[1].ToString().Split(":".ToCharArray());
+                                string[] parameters = args[1].Split(':');
                                 //check tghe second argument.
                                 switch (parameters[0])
                                 {
@@ -160,7 +160,7 @@ namespace wstimer
                             try
                             {
                                 //split the argument with valid colon and validate according to the required arguments.
-                                string[] parameters = args[1].ToString().Split(":".ToCharArray());
+                                string[] parameters = args[1].Split(':');
                                 //check tghe second argument.
                                 switch (parameters[0])
                                 {
@@ -206,7 +206,7 @@ namespace wstimer
                         default:
                         {
                             //validate the argument is valid.
-                            string[] parameters = args[0].ToString().Split(":".ToCharArray());
+                            string[] parameters = args[0].Split(':');
                             Int32 time;
                             // Parsing happens before the inner try, so "-t" with no colon throws
                             // IndexOutOfRangeException here, which only the outer catch in Main
@@ -220,7 +220,7 @@ namespace wstimer
                                 if (isvalidInteger && (parameters[0] == "-t" || parameters[0] == "/t"))
                                 {
                                     //check the second argument is valid or not.
-                                    switch (args[1].ToString())
+                                    switch (args[1])
                                     {
                                         case "-h":
                                             //call sleep action without message option.
