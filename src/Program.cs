@@ -20,7 +20,7 @@ namespace wstimer
             //a negative time is invalid (-1 would wait forever); every caller shows help for this.
             if (time < 0) throw new ArgumentOutOfRangeException("time");
             //check output message option active ?
-            if (message.Equals(true))
+            if (message)
             {
                 //inform about the started wait time.
                 messageSender("Success: description:'timer started for " + time + " milliseconds'.");
@@ -87,8 +87,6 @@ namespace wstimer
         /// </summary>
         static void Main(string[] args)
         {
-            //boolean binary reference
-            Boolean yes = true;
             try //custom try for 'Main'
             {
 
@@ -120,7 +118,7 @@ namespace wstimer
                                     case "-t":
                                         //check the second argumets is a valid integer.
                                         Int32 time;
-                                        if (Int32.TryParse(parameters[1], out time).Equals(yes))//integer is valid.
+                                        if (Int32.TryParse(parameters[1], out time))//integer is valid.
                                         {
                                             //call sleep action void method.
                                             sleep(time, false);
@@ -134,7 +132,7 @@ namespace wstimer
                                     case "/t":
                                         //check the second argument is a valid integer.
                                         Int32 mtime;
-                                        if (Int32.TryParse(parameters[1], out mtime).Equals(yes)) //integer is valid.
+                                        if (Int32.TryParse(parameters[1], out mtime)) //integer is valid.
                                         {
                                             //call sleep action void method.
                                             sleep(mtime, false);
@@ -168,7 +166,7 @@ namespace wstimer
                                     case "-t":
                                         //check the second argumets is a valid integer.
                                         Int32 time;
-                                        if (Int32.TryParse(parameters[1], out time).Equals(yes))//integer is valid.
+                                        if (Int32.TryParse(parameters[1], out time))//integer is valid.
                                         {
                                             //call sleep action void method.
                                             sleep(time, false);
@@ -182,7 +180,7 @@ namespace wstimer
                                     case "/t":
                                         //check the second argument is a valid integer.
                                         Int32 mtime;
-                                        if (Int32.TryParse(parameters[1], out mtime).Equals(yes)) //integer is valid.
+                                        if (Int32.TryParse(parameters[1], out mtime)) //integer is valid.
                                         {
                                             //call sleep action void method.
                                             sleep(mtime, false);
